@@ -198,7 +198,7 @@ namespace XNAPixel
             {
                 // The dialog image is placed at a fixed position, not one per resolution, unlike
                 // its buttons.
-                spriteBatch.Draw(this.dialog, new Vector2(100, 150));
+                spriteBatch.Draw(this.dialog, new Vector2(100, 150), Color.White);
                 this.button_accept_alert.Draw(spriteBatch);
                 this.button_cancel_alert.Draw(spriteBatch);
             }

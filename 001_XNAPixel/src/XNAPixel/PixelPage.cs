@@ -277,7 +277,7 @@ namespace XNAPixel
 			// Dialog is drawn last so it covers the grid and buttons.
 			if (showDialog) {
 
-				spriteBatch.Draw(alertDialog, new Vector2(100, 150));
+				spriteBatch.Draw(alertDialog, new Vector2(100, 150), Color.White);
 				button_accept_alert.Draw (spriteBatch);
 				button_cancel_alert.Draw (spriteBatch);
 			}

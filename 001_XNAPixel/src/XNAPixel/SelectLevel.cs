@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Input;
 using JalvoLor.ScreenManager;
 using JalvoLor.Utils;
 using JalvoLor.UI;
-using JalvoLor.Input;
 
 namespace XNAPixel {
     /// <summary>

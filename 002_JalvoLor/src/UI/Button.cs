@@ -18,7 +18,9 @@ namespace JalvoLor.UI
         {
             Up,
             Down,
-            Clicked
+            Clicked,
+            Default = Up,
+            Focused = Down
         }
 
         //Graphics
