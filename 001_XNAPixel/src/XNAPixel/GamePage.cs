@@ -31,6 +31,7 @@ namespace XNAPixel
 		private SpriteBatch spriteBatch;
 		private ScreenManager screenManager;
 		private GraphicsDeviceManager graphics;
+		private bool backDown;
 
 		public GamePage ()
 		{	
@@ -76,6 +77,16 @@ namespace XNAPixel
 
 		protected override void Update (GameTime gameTime)
 		{
+			// The back control (GamePad Back or Escape) asks the screens once per press; the game
+			// exits when none of them cancels it.
+			bool back = GamePad.GetState (PlayerIndex.One).Buttons.Back == ButtonState.Pressed || Keyboard.GetState ().IsKeyDown (Keys.Escape);
+			if (back && !backDown) {
+				bool cancelGoBack;
+				screenManager.BackButtonPressed (out cancelGoBack);
+				if (!cancelGoBack)
+					Exit ();
+			}
+			backDown = back;
 			screenManager.Update (gameTime);
 			base.Update (gameTime);
 		}

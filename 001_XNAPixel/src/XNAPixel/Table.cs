@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace XNAPixel
 {
-	public class Table : Microsoft.Xna.Framework.Game {
+	public class Table {
 		public TableCell[,] Cells;
 		private Random randomNumer = new Random((int)DateTime.Now.TimeOfDay.TotalMilliseconds);
 		private Microsoft.Xna.Framework.Graphics.Texture2D spacer;

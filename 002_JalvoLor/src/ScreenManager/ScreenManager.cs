@@ -202,8 +202,8 @@ namespace JalvoLor.ScreenManager
 
             spriteBatch.Begin();
             // The target is drawn around the viewport centre, so image_rotation (in radians) turns
-            // it about the middle of the screen. It is also flipped vertically.
-            spriteBatch.Draw(rt, new Vector2(graphics.Viewport.Width / 2, graphics.Viewport.Height / 2), null, Color.White, image_rotation, new Vector2(graphics.Viewport.Width / 2, graphics.Viewport.Height / 2), 1f, SpriteEffects.FlipVertically, 0);
+            // it about the middle of the screen.
+            spriteBatch.Draw(rt, new Vector2(graphics.Viewport.Width / 2, graphics.Viewport.Height / 2), null, Color.White, image_rotation, new Vector2(graphics.Viewport.Width / 2, graphics.Viewport.Height / 2), 1f, SpriteEffects.None, 0);
             spriteBatch.End();
         }
 

@@ -29,6 +29,7 @@ namespace JalvoLor.Utils
         public FrameRateCounter(IServiceProvider services, GraphicsDevice graphics)
         {
             content = new ContentManager(services, "Content");
+            spriteFont = content.Load<SpriteFont>("Fonts/GamePlayHudFont");
         }
         
         /// <summary>
