@@ -61,9 +61,17 @@ namespace XNAPixel.Tests
 			Screens.InputState.TouchState = new TouchCollection();
 		}
 
+		/// <summary>
+		/// A private field of the object or of one of its base classes.
+		/// </summary>
 		public static T Field<T>(object target, string name)
 		{
-			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+			for (var type = target.GetType(); ; type = type.BaseType)
+			{
+				var field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (field != null)
+					return (T)field.GetValue(target);
+			}
 		}
 	}
 

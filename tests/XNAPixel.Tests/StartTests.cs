@@ -1,4 +1,6 @@
 using System.Reflection;
+using Microsoft.Xna.Framework;
+using JalvoLor.ScreenManager;
 using Xunit;
 
 namespace XNAPixel.Tests
@@ -25,6 +27,20 @@ namespace XNAPixel.Tests
 			for (int i = 0; i < 20; i++)
 				game.Update(50);
 			Assert.IsType<MainPage>(game.Top);
+		}
+
+		[Fact]
+		public void MainMenuIsDrawnTheRightWayUpWithTheFrameRateCounter()
+		{
+			game.Show(new MainPage());
+			var fps = typeof(ScreenManager).GetField("traceFPSEnabled", BindingFlags.NonPublic | BindingFlags.Instance);
+			fps.SetValue(game.Screens, true);
+			game.Screens.Draw(new GameTime());
+			fps.SetValue(game.Screens, false);
+			var pixel = new Color[1];
+			// The sound button sits at the top left.
+			game.Game.GraphicsDevice.GetBackBufferData(new Rectangle(50, 50, 1, 1), pixel, 0, 1);
+			Assert.Equal(new Color(60, 180, 60), pixel[0]);
 		}
 
 		[Fact]
