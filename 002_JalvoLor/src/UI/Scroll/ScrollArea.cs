@@ -116,8 +116,8 @@ namespace JalvoLor.UI.Scroll
 
             this.graphics = graphics;
 
-            // Speed is in pixels per millisecond, scaled by elapsed time in Update. 1250 px/ms is
-            // far beyond any screen width, so in practice the clamp only bounds fling strength.
+            // Speed is in pixels per second, scaled by elapsed time in Update, so the clamp bounds
+            // fling strength to 1250 px/s.
             MaxSpeed = 1250;
             SpeedMultiplier = 10;
             Deacceleration = 0.95f;
@@ -267,7 +267,7 @@ namespace JalvoLor.UI.Scroll
                 }
                 // Movement is scaled by frame time, so scroll distance does not depend on frame
                 // rate.
-                currentScrollPosition.X += (float)(speed * gameTime.ElapsedGameTime.TotalMilliseconds);
+                currentScrollPosition.X += (float)(speed * gameTime.ElapsedGameTime.TotalSeconds);
 
                 // Check out of bounds for right and left with a further margin offset
                 if (currentScrollPosition.X >= areaBound - 10 * marginOffset.X)
@@ -344,7 +344,7 @@ namespace JalvoLor.UI.Scroll
                 }
                 // Vertical scrolling has no hard clamp, so an overshoot is limited only by speed
                 // and recovery.
-                currentScrollPosition.Y += (float)(speed * gameTime.ElapsedGameTime.TotalMilliseconds);
+                currentScrollPosition.Y += (float)(speed * gameTime.ElapsedGameTime.TotalSeconds);
             }
 
             // Positions are recomputed before each element handles input, so hit tests use this
