@@ -16,7 +16,7 @@ namespace Sce.PlayStation.Core.Imaging
 		}
 	}
 
-	public class Image
+	public class Image : IDisposable
 	{
 		private string file;
 		private ImageResult result;
@@ -44,6 +44,14 @@ namespace Sce.PlayStation.Core.Imaging
 		public byte[] ToBuffer()
 		{
 			return result.Data;
+		}
+
+		/// <summary>
+		/// Lets go of the decoded pixels.
+		/// </summary>
+		public void Dispose()
+		{
+			result = null;
 		}
 	}
 }

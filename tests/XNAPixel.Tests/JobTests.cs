@@ -160,18 +160,22 @@ namespace XNAPixel.Tests
 		}
 
 		[Fact]
-		public void RightArrowPagesOnOnlyWhenProgressPassesLevelTwentyFive()
+		public void RightArrowPagesOnOnlyOnceTheNextPagesFirstLevelIsOpen()
 		{
-			for (int level = 0; level <= 26; level++)
+			for (int level = 0; level <= 23; level++)
 				memo.addScore(level, 2);
 			var select = game.Show(new SelectLevel(0, 0));
+			TapButton(select, "button_arrow_right");
+			Assert.Same(select, game.Top);
+
+			memo.addScore(24, 2);
+			select = game.Show(new SelectLevel(0, 0));
 			TapButton(select, "button_arrow_right");
 			var next = Assert.IsType<SelectLevel>(game.Top);
 			Assert.Equal(1, GameFixture.Field<int>(next, "page"));
 			var slots = GameFixture.Field<Button[,]>(next, "buttons_levels");
 			Assert.Equal(25, ((LevelButton)slots[0, 0]).level);
-			Assert.Equal(27, ((LevelButton)slots[2, 0]).level);
-			Assert.Equal(-1, ((LevelButton)slots[3, 0]).level);
+			Assert.Equal(-1, ((LevelButton)slots[1, 0]).level);
 		}
 
 		[Fact]

@@ -71,7 +71,11 @@ namespace XNAPixel.Tests
 				var table = new Table(null, 50, 50, 0, 0, 10, 17, 119);
 				Assert.Equal(TableCell.colors.yellow, table.Cells[3, 2].Color);
 				Assert.Equal(TableCell.colors.yellow, table.Cells[16, 9].Color);
-				Assert.Equal(2, table.Cells.Cast<TableCell>().Count(c => c.Color == TableCell.colors.yellow));
+				Assert.Equal(3, table.Cells.Cast<TableCell>().Count(c => c.Color == TableCell.colors.yellow));
+				// The picture covers the corner, so the flood starts from its yellow cell.
+				table.myPutColor(TableCell.colors.blue);
+				Assert.Equal(TableCell.colors.blue, table.Cells[0, 0].Color);
+				Assert.Equal(TableCell.colors.yellow, table.Cells[3, 2].Color);
 			}
 			finally
 			{

@@ -76,10 +76,10 @@ namespace XNAPixel {
                                                              left_arrow_off.Width, left_arrow_off.Height), GraphicsDevice);
             button_arrow_right = new Button(right_arrow_off, right_arrow_on, new Rectangle(GraphicsDevice.Viewport.Width - 3 * right_arrow_off.Width,
                                                              GraphicsDevice.Viewport.Height - right_arrow_off.Height, right_arrow_off.Width, right_arrow_off.Height), GraphicsDevice);
-            // The right arrow only gets a handler when saved progress passes this page's last
-            // slot, e.g. page 0 needs max_level_enable above 25; Draw repeats the same test to
-            // hide it.
-            if (max_level_enable > (max_row_buttons * max_col_buttons) * (page + 1))
+            // The right arrow only gets a handler when the next page's first level is open
+            // (up to max_level_enable + 1), e.g. page 0 needs max_level_enable of 24 or more;
+            // Draw repeats the same test to hide it.
+            if (max_level_enable + 1 >= (max_row_buttons * max_col_buttons) * (page + 1))
                 button_arrow_right.Clicked += nextPage;
             // Page 0 has no earlier page, so the left arrow is left without a handler and is not
             // drawn.
@@ -177,7 +177,7 @@ namespace XNAPixel {
             background.Draw(spriteBatch);
             buttonHome.Draw(spriteBatch);
 
-            if (max_level_enable > (max_row_buttons * max_col_buttons) * (page + 1))
+            if (max_level_enable + 1 >= (max_row_buttons * max_col_buttons) * (page + 1))
                 button_arrow_right.Draw(spriteBatch);
             if (page != 0)
                 button_arrow_left.Draw(spriteBatch);

@@ -65,6 +65,10 @@ namespace XNAPixel
 					Cells[i,j] = new TableCell((TableCell.colors)randomNumer.Next(5), TableCell.state.virgin,i, j,  width, height, offset_x, offset_y);
 				}
 			}
+			// The picture is drawn before the flood lists are seeded. Picture cells replace the
+			// entries in Cells with new yellow TableCell objects, so the lists hold only cells
+			// that are on the board.
+			drawLevel(level);
 			Cells[0,0].State = TableCell.state.used;
 			CellsUsed = new List<TableCell>();
 			BorderCellsUsed = new List<TableCell>();
@@ -75,9 +79,6 @@ namespace XNAPixel
 			// before the first move. Without this, the first pick would have to match a colour the
 			// region already has.
 			myPutColor(Cells[0,0].Color);
-			// The picture is drawn after the flood lists are seeded. Picture cells replace the
-			// entries in Cells with new yellow TableCell objects.
-			drawLevel(level);
 		}
 		
 		private void drawLevel(int level){
@@ -87,6 +88,7 @@ namespace XNAPixel
 				// Any other value leaves the random colour in place.
 				byte[,] position = convertFileTo2DArray(file);
 				drawOnTable(position);
+				image.Dispose();
 			}
 		}
 
