@@ -83,7 +83,7 @@ namespace JalvoLor.Example
             ScrollElement[] elements = new ScrollElement[8];
             for (int i = 0; i < elements.Length; i++)
                 elements[i] = new FooterHorizontalScrollElement(Flat(120, 50, RandomColor()), 10 + i);
-            scrollArea = new HorizontalScrollArea(new Vector2(0, 400), 20, new Vector2(10, 0), 960, 100, elements, GraphicsDevice);
+            scrollArea = new HorizontalScrollArea(new Vector2(0, 400), 20, new Vector2(10, 60), 960, 100, elements, GraphicsDevice);
             scrollArea.SetScrollBar(Flat(50, 9, Color.White));
 
             rectangle = new Rectangle(RandomHelper.Instance.Next(300, 700), 120, 160, 100);

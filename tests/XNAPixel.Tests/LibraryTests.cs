@@ -95,7 +95,8 @@ namespace XNAPixel.Tests
 			}
 			Assert.True(elements[0].Position.X > 60);
 
-			input.Gestures.Add(new GestureSample(GestureType.DragComplete, TimeSpan.Zero, new Vector2(500, 425), Vector2.Zero, Vector2.Zero, Vector2.Zero));
+			// A touch panel's DragComplete has no position.
+			input.Gestures.Add(new GestureSample(GestureType.DragComplete, TimeSpan.Zero, Vector2.Zero, Vector2.Zero, Vector2.Zero, Vector2.Zero));
 			for (int i = 0; i < 120; i++)
 			{
 				strip.Update(Frame(), input, out clicked);
@@ -106,6 +107,36 @@ namespace XNAPixel.Tests
 			Touch(TouchLocationState.Released, (int)elements[2].Position.X + 60, 425);
 			strip.Update(Frame(), input, out clicked);
 			Assert.Equal(12, clicked);
+		}
+
+		[Fact]
+		public void ScrollBarShowsTheVisibleShareBesideItsAreaInEitherOrientation()
+		{
+			var texture = new Texture2D(graphics, 1, 1);
+			// Elements 1000 long in a 500 long area at (100, 300), the bar 20 across from it.
+			var bar = new ScrollBar(texture, 1000, 500, ScrollArea.Orientation.Horizontal, new Vector2(10, 20), new Vector2(100, 300));
+			bar.Update(new Vector2(100, 300));
+			Assert.Equal(new Rectangle(100, 320, 250, 9), GameFixture.Field<Rectangle>(bar, "destinationRectangle"));
+			bar.Update(new Vector2(-400, 300));
+			Assert.Equal(new Rectangle(350, 320, 250, 9), GameFixture.Field<Rectangle>(bar, "destinationRectangle"));
+
+			bar = new ScrollBar(texture, 1000, 500, ScrollArea.Orientation.Vertical, new Vector2(20, 10), new Vector2(100, 300));
+			bar.Update(new Vector2(100, -200));
+			Assert.Equal(new Rectangle(120, 550, 9, 250), GameFixture.Field<Rectangle>(bar, "destinationRectangle"));
+		}
+
+		[Fact]
+		public void RenderRectangleMakesItsTextureOnlyOnce()
+		{
+			// MonoGame keeps a reference to each graphics resource the device has made.
+			var resources = GameFixture.Field<System.Collections.ICollection>(graphics, "_resources");
+			var spriteBatch = new SpriteBatch(graphics);
+			spriteBatch.Begin();
+			Helper.RenderRectangle(new Rectangle(0, 0, 10, 10), Color.Red, spriteBatch, graphics);
+			int made = resources.Count;
+			Helper.RenderRectangle(new Rectangle(0, 0, 10, 10), Color.Red, spriteBatch, graphics);
+			spriteBatch.End();
+			Assert.Equal(made, resources.Count);
 		}
 
 		[Fact]

@@ -100,15 +100,16 @@ namespace JalvoLor.Utils
         /// </summary>
         public void Update()
         {
-            // A finished node is overwritten with the last node's value, and the last node is then
-            // removed. The moved value is not rechecked in this pass, so it waits for the next
-            // Update.
+            // A finished instance is disposed, its node is overwritten with the last node's value,
+            // and the last node is then removed. The moved value is not rechecked in this pass, so
+            // it waits for the next Update.
             LinkedListNode<SoundEffectInstance> currentNodeValue = soundsList.First;
             
             while (currentNodeValue != null)
             {
                 if (currentNodeValue.Value.IsDisposed || currentNodeValue.Value.State == SoundState.Stopped)
                 {
+                    currentNodeValue.Value.Dispose();
                     if (soundsList.Count > 1)
                         currentNodeValue.Value = soundsList.Last.Value;
                     soundsList.RemoveLast();

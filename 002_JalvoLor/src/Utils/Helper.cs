@@ -8,6 +8,11 @@ namespace JalvoLor.Utils
     /// </summary>
     public static class Helper
     {
+        /// <summary>
+        /// The 1x1 white texture RenderRectangle tints, made once for its graphics device.
+        /// </summary>
+        private static Texture2D whiteTexture;
+
         public static Texture2D ResizeTexture(Texture2D originalTexture, int desiredWidth, int desiredHeight, GraphicsDevice graphics)
         {
             RenderTarget2D renderTarget = new RenderTarget2D(graphics, desiredWidth, desiredHeight);
@@ -35,11 +40,14 @@ namespace JalvoLor.Utils
 
         public static void RenderRectangle(Rectangle rectangle, Color color, SpriteBatch spriteBatch, float alpha,GraphicsDevice graphics)
         {
-            // A fresh 1x1 white texture is made on every call and tinted by color times alpha to
-            // fill the rectangle.
-            Texture2D texture = new Texture2D(graphics, 1, 1);
-            texture.SetData<Color>(new Color[] { Color.White });
-            spriteBatch.Draw(texture, rectangle, null, color * alpha);
+            // A 1x1 white texture, made on the first call for this device, is tinted by color
+            // times alpha to fill the rectangle.
+            if (whiteTexture == null || whiteTexture.GraphicsDevice != graphics)
+            {
+                whiteTexture = new Texture2D(graphics, 1, 1);
+                whiteTexture.SetData<Color>(new Color[] { Color.White });
+            }
+            spriteBatch.Draw(whiteTexture, rectangle, null, color * alpha);
         }
     }
 }

@@ -96,6 +96,10 @@ namespace JalvoLor.UI.Scroll
         /// Graphics Device to perform all visualization
         /// </summary>
         private GraphicsDevice graphics;
+        /// <summary>
+        /// Rasterizer state that clips drawing to the area, made once and bound on every Draw.
+        /// </summary>
+        private RasterizerState scissorState = new RasterizerState { ScissorTestEnable = true };
 
         /// <summary>
         /// Class Constructor.
@@ -168,8 +172,8 @@ namespace JalvoLor.UI.Scroll
         /// <param name="inputState">current InputState</param>
         protected void HandleInput(GameTime gameTime, InputState inputState)
         {
-            // Only gestures that start inside the clip rectangle move the area. Touches outside it
-            // are ignored, even during a drag.
+            // Only drag samples inside the clip rectangle move the area. DragComplete carries no
+            // position, so it ends a drag wherever the finger is lifted.
             Point clickedArea = new Point();
 
             foreach (GestureSample sample in inputState.Gestures)
@@ -177,7 +181,7 @@ namespace JalvoLor.UI.Scroll
                 clickedArea.X = (int)sample.Position.X;
                 clickedArea.Y = (int)sample.Position.Y;
 
-                if (scrollableArea.Contains(clickedArea))
+                if (scrollableArea.Contains(clickedArea) || sample.GestureType == GestureType.DragComplete)
                 {
                     // Horizontal
                     if (supportedOrientation == Orientation.Horizontal && sample.GestureType == GestureType.HorizontalDrag)
@@ -371,9 +375,8 @@ namespace JalvoLor.UI.Scroll
         /// </summary>
         public void Draw()
         {
-            // The scissor clips elements and the bar to the area. A new state object is needed
-            // because rasterizer states are immutable once bound.
-            graphics.RasterizerState = new RasterizerState { ScissorTestEnable = true };
+            // The scissor clips elements and the bar to the area.
+            graphics.RasterizerState = scissorState;
             graphics.ScissorRectangle = scrollableArea;
 
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, SamplerState.LinearClamp, DepthStencilState.None, graphics.RasterizerState);
@@ -387,7 +390,7 @@ namespace JalvoLor.UI.Scroll
             
             spriteBatch.End();
             // Scissor is switched off again so later drawing is not clipped to this area.
-            graphics.RasterizerState = new RasterizerState { ScissorTestEnable = false };
+            graphics.RasterizerState = RasterizerState.CullCounterClockwise;
         }
     }
 }

@@ -41,6 +41,10 @@ namespace JalvoLor.UI.Scroll
         /// Offset between the scollarea margin and this.
         /// </summary>
         protected Vector2 scrollAreaOffset;
+        /// <summary>
+        /// Starting position of the area previous to any scroll movement.
+        /// </summary>
+        private Vector2 initialPosition;
 
         /// <summary>
         /// Class Constructor.
@@ -49,7 +53,7 @@ namespace JalvoLor.UI.Scroll
         /// <param name="scrollBarElementstLength">ScrollBar Length.</param>
         /// <param name="scrollAreaVisibleLength">visible usable length of the scroll area.</param>
         /// <param name="scrollOrientation">Current orientation of the area to display this bar.</param>
-        /// <param name="scrollAreaOffset">Current scroll area position.</param>
+        /// <param name="scrollAreaOffset">Offset of the bar from the area position.</param>
         /// <param name="initialPosition">Stating positiion of the area previous to any scroll movement.</param>
         public ScrollBar(Texture2D texture, float scrollBarElementstLength, float scrollAreaVisibleLength, ScrollArea.Orientation scrollOrientation, Vector2 scrollAreaOffset, Vector2 initialPosition)
         {
@@ -58,6 +62,7 @@ namespace JalvoLor.UI.Scroll
             this.scrollAreaVisibleLength = scrollAreaVisibleLength;
             this.scrollOrientation = scrollOrientation;
             this.scrollAreaOffset = scrollAreaOffset;
+            this.initialPosition = initialPosition;
 
             if (scrollOrientation == ScrollArea.Orientation.Horizontal)
                 displacement = initialPosition.X;
@@ -73,28 +78,30 @@ namespace JalvoLor.UI.Scroll
         private void RecalculatePosition(Vector2 scrollAreaPosition)
         {
             float howFar;
-            int scrollbarLength = 50;
+            // The bar takes the share of the visible length that the visible length takes of
+            // the elements' whole length.
+            int scrollbarLength = (int)(scrollAreaVisibleLength * scrollAreaVisibleLength / scrollBarElementstLength);
             int ScrollbarWidth= 9;
 
             if (scrollOrientation == ScrollArea.Orientation.Horizontal)
             {
-                // The scroll offset is mapped to bar travel. Note that the position is absolute,
-                // not relative to the area start, and the 50px bar length pads the divisor.
-                howFar = scrollAreaPosition.X / (scrollAreaVisibleLength + scrollbarLength);
+                // The scroll offset from the area start, as a share of the elements' whole length,
+                // is mapped to bar travel, so the bar ends at the area's end with the last element.
+                howFar = (scrollAreaPosition.X - displacement) / scrollBarElementstLength;
                 destinationRectangle.X = -(int)(howFar * scrollAreaVisibleLength) + (int)displacement;
-                // The cross-axis placement is a fixed screen coordinate and does not follow the
-                // area's position or altitude.
-                destinationRectangle.Y = 460;
+                // Across the scroll direction the bar sits at the area's position plus its offset.
+                destinationRectangle.Y = (int)(initialPosition.Y + scrollAreaOffset.Y);
+                destinationRectangle.Width = scrollbarLength;
+                destinationRectangle.Height = ScrollbarWidth;
             }
             else
             {
-                howFar = scrollAreaPosition.Y/ (scrollAreaVisibleLength + scrollbarLength);
-                destinationRectangle.X = 400;
+                howFar = (scrollAreaPosition.Y - displacement) / scrollBarElementstLength;
+                destinationRectangle.X = (int)(initialPosition.X + scrollAreaOffset.X);
                 destinationRectangle.Y = -(int)(howFar * scrollAreaVisibleLength) + (int)displacement;
+                destinationRectangle.Width = ScrollbarWidth;
+                destinationRectangle.Height = scrollbarLength;
             }
-
-            destinationRectangle.Width = scrollbarLength;
-            destinationRectangle.Height = ScrollbarWidth;
         }
 
         /// <summary>
