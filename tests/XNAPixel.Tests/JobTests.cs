@@ -94,7 +94,7 @@ namespace XNAPixel.Tests
 		public void WinningSavesTheStarsAndOffersNextAgainAndMenu()
 		{
 			var finished = WinLevel(0);
-			Assert.Equal(3, GameFixture.Field<int>(finished, "numStarts"));
+			Assert.Equal(3, GameFixture.Field<int>(finished, "numStars"));
 			Assert.Equal(3, memo.get_Score_Level(0));
 			TapButton(finished, "buttonNextLevel");
 			Assert.Equal(1, GameFixture.Field<int>(Assert.IsType<PixelPage>(game.Top), "level"));

@@ -107,7 +107,7 @@ namespace XNAPixel.Tests
 		public void StarsComeFromTheMovesLeft(int maxMoves, int moves, int stars)
 		{
 			var finished = new LevelFinished(3, maxMoves, moves);
-			Assert.Equal(stars, GameFixture.Field<int>(finished, "numStarts"));
+			Assert.Equal(stars, GameFixture.Field<int>(finished, "numStars"));
 			Assert.Equal(stars, Memory.GetSingleton().get_Score_Level(3));
 		}
 

@@ -15,13 +15,13 @@ namespace XNAPixel
     {
         private const int MAX_STARS = 3;
         private Memory memo;
-        private int level, numStarts = 0;
+        private int level, numStars = 0;
 
         private bool flagColor = true;
         private int blinkColor = 0;
         private int blinkSpeed = 5;
         private const int BUTTON_OFFSET = 75;
-        private int intial_Button = 300;
+        private int initial_Button = 300;
         private int marginText = 0;
 
         private string txtGood, lblLevel;
@@ -44,8 +44,8 @@ namespace XNAPixel
             this.memo = Memory.GetSingleton();
             this.level = level;
 
-            this.numStarts = clac_num_stars(max_moves, moves_player);
-            this.memo.addScore(this.level, this.numStarts);
+            this.numStars = calc_num_stars(max_moves, moves_player);
+            this.memo.addScore(this.level, this.numStars);
             this.lblLevel= "Level: "+level;
             this.txtGood = findTextGood(level);
         }
@@ -68,7 +68,7 @@ namespace XNAPixel
                 // This subtracts, so the text is offset only if LoadContent runs once per
                 // instance.
                 marginText -= 15;
-                intial_Button -= 50;
+                initial_Button -= 50;
                 scale_star = 1.2f;
             }
             else if (resolution == "960x544")
@@ -79,7 +79,7 @@ namespace XNAPixel
             else if (resolution == "1280x800")
             {
                 marginText = 100;
-                intial_Button += 190;
+                initial_Button += 190;
                 scale_star = 2.0f;
             }
 
@@ -101,15 +101,15 @@ namespace XNAPixel
             // left, so the two share a row.
             this.buttonNextLevel = new Button(nextLevel_off, nextLevel,
                         new Rectangle((GraphicsDevice.Viewport.Width - nextLevel.Width) / 2 + 5 * nextLevel.Width / 8,
-                            intial_Button + BUTTON_OFFSET, nextLevel.Width, nextLevel.Height), GraphicsDevice);
+                            initial_Button + BUTTON_OFFSET, nextLevel.Width, nextLevel.Height), GraphicsDevice);
 
             this.buttonAgainLevel = new Button(playAgain_off, playAgain,
                     new Rectangle((GraphicsDevice.Viewport.Width - playAgain.Width) / 2 - 5 * playAgain.Width / 8,
-                            intial_Button + BUTTON_OFFSET, playAgain.Width, playAgain.Height), GraphicsDevice);
+                            initial_Button + BUTTON_OFFSET, playAgain.Width, playAgain.Height), GraphicsDevice);
 
-            // Main menu goes below that pair, 150 pixels under intial_Button against 75 for the
+            // Main menu goes below that pair, 150 pixels under initial_Button against 75 for the
             // row above.
-            this.buttonMainMenu = new Button(goBack_off, goBack, new Rectangle((GraphicsDevice.Viewport.Width - goBack.Width) / 2, intial_Button + 150,
+            this.buttonMainMenu = new Button(goBack_off, goBack, new Rectangle((GraphicsDevice.Viewport.Width - goBack.Width) / 2, initial_Button + 150,
                         goBack.Width, goBack.Height), GraphicsDevice);
 
             this.buttonAgainLevel.Clicked += this.buttonAgainLevel_Clicked;
@@ -124,7 +124,7 @@ namespace XNAPixel
         /// Stars come from moves left: none left gives 1, 1 to 9 gives 2, and 10 or more gives 3. A
         /// negative difference is below 10, so it also gives 2.
         /// </summary>
-        private int clac_num_stars(int max_moves, int moves_player)
+        private int calc_num_stars(int max_moves, int moves_player)
         {
             if(max_moves-moves_player==0)return 1;
             if (max_moves - moves_player < 10) return 2;
@@ -142,10 +142,10 @@ namespace XNAPixel
         {
             this.background.Draw(spriteBatch);
 
-            // The loop always draws three slots: filled stars up to numStarts, then empty ones.
+            // The loop always draws three slots: filled stars up to numStars, then empty ones.
             for (int i = 0; i < 3; i++)
             {
-                if (this.numStarts > i)
+                if (this.numStars > i)
                     spriteBatch.Draw(star_on, new Vector2(init_pos_X_Star + i * (margin_Star + star_on.Width), init_pos_Y_Star),
                         null, Color.White, 0f, Vector2.Zero, scale_star, SpriteEffects.None, 0f);
                 else

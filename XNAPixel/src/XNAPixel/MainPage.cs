@@ -27,7 +27,7 @@ namespace XNAPixel
                                   buttonResetProgress, soundButton, button_accept_alert, button_cancel_alert;
 
 
-        private int button_Sound_PosY = 45, button_Sound_PosX = 45, button_Offset = 75, intial_Button = 170;
+        private int button_Sound_PosY = 45, button_Sound_PosX = 45, button_Offset = 75, initial_Button = 170;
         private int first_ButtonAlert_X, first_ButtonAlert_Y, buttonAlert_Offset;
 
         private bool showDialog = false;
@@ -101,7 +101,7 @@ namespace XNAPixel
             {
                 button_Sound_PosY = 75;
                 button_Sound_PosX = 75;
-                intial_Button = 400;
+                initial_Button = 400;
                 first_ButtonAlert_X = 130;
                 first_ButtonAlert_Y = 270;
                 buttonAlert_Offset = 370;
@@ -113,22 +113,22 @@ namespace XNAPixel
             new Rectangle(button_Sound_PosX, button_Sound_PosY, soundOn.Width, soundOn.Height), GraphicsDevice);
 
             // Menu buttons are centred horizontally and stacked button_Offset (75) pixels apart,
-            // starting at intial_Button.
+            // starting at initial_Button.
             buttonPlayGame = new Button(playGame_off, playGame_on,
-               new Rectangle((GraphicsDevice.Viewport.Width - playGame_on.Width) / 2, intial_Button,
+               new Rectangle((GraphicsDevice.Viewport.Width - playGame_on.Width) / 2, initial_Button,
                    playGame_on.Width, playGame_on.Height), GraphicsDevice);
 
             buttonChooseLevel = new Button(chooseLevel_off, chooseLevel_on,
-               new Rectangle((GraphicsDevice.Viewport.Width - chooseLevel_off.Width) / 2, intial_Button + button_Offset,
+               new Rectangle((GraphicsDevice.Viewport.Width - chooseLevel_off.Width) / 2, initial_Button + button_Offset,
                    chooseLevel_off.Width, chooseLevel_off.Height), GraphicsDevice);
 
             buttonInstructions = new Button(instructions_off, instructions_on,
                 new Rectangle((GraphicsDevice.Viewport.Width - instructions_on.Width) / 2,
-                    intial_Button + 2 * button_Offset, instructions_on.Width, instructions_on.Height), GraphicsDevice);
+                    initial_Button + 2 * button_Offset, instructions_on.Width, instructions_on.Height), GraphicsDevice);
 
             buttonResetProgress = new Button(reset_Progress_off, reset_Progress_on,
                 new Rectangle((GraphicsDevice.Viewport.Width - reset_Progress_off.Width) / 2,
-                intial_Button + 3 * button_Offset, reset_Progress_off.Width, reset_Progress_off.Height), GraphicsDevice);
+                initial_Button + 3 * button_Offset, reset_Progress_off.Width, reset_Progress_off.Height), GraphicsDevice);
 
             button_accept_alert = new Button(this.texture_button_accept_off, this.texture_button_accept_on,
                 new Rectangle(this.first_ButtonAlert_X,
@@ -142,7 +142,7 @@ namespace XNAPixel
             this.soundButton.Clicked += this.soundButton_Clicked;
             this.buttonPlayGame.Clicked += this.buttonPlayGame_Clicked;
             this.buttonChooseLevel.Clicked += this.buttonChooseLevel_Clicked;
-            this.buttonInstructions.Clicked += this.burronInstructions_Clicked;
+            this.buttonInstructions.Clicked += this.buttonInstructions_Clicked;
             this.buttonResetProgress.Clicked += this.buttonReset_Clicked;
             this.button_accept_alert.Clicked += this.reset;
             this.button_cancel_alert.Clicked += this.cancel;
@@ -229,7 +229,7 @@ namespace XNAPixel
             }
         }
 
-        private void burronInstructions_Clicked(object sender, System.EventArgs e)
+        private void buttonInstructions_Clicked(object sender, System.EventArgs e)
         {
             ScreenManager.AddScreen(new Instructions());
             this.ExitScreen();

@@ -98,15 +98,15 @@ namespace XNAPixel {
             }
             // The count is written as four bytes but read back as a 16-bit value, so only the low
             // two bytes matter.
-            int state = BitConverter.ToInt16(len, 0);
+            int count = BitConverter.ToInt16(len, 0);
 
-            int[] d = new int[state];
-            for (int i = 0; i < state; ++i) {
+            int[] scores = new int[count];
+            for (int i = 0; i < count; ++i) {
                 // Entries map by position, so the score of level i is stored at byte 5 + i.
-                d[i] = persistentMemoryData[STATE_ADDR_STARS + i];
+                scores[i] = persistentMemoryData[STATE_ADDR_STARS + i];
             }
 
-            return d;
+            return scores;
         }
 
         /// <summary>

@@ -45,8 +45,8 @@ namespace XNAPixel
 		private int posTable_Y = 40;
 
 		//posicion inicial de lso botones de pixelpage
-		private int frist_Button_X = 870;
-		private int frist_Button_Y = 45;
+		private int first_Button_X = 870;
+		private int first_Button_Y = 45;
 		private int button_Offset = 80;
 		private int first_ButtonAlert_X ;
 		private int first_ButtonAlert_Y ;
@@ -96,8 +96,8 @@ namespace XNAPixel
 
 			if ( root == "800x480" ) {
 				//MARCO SUPERIOR CON LOS MOVIMIENTOS
-				frist_Button_X = 724;
-				frist_Button_Y = 45; 
+				first_Button_X = 724;
+				first_Button_Y = 45; 
 					
 				//SEPARACION ENTRE LOS COLORES
 				button_Offset = 72;
@@ -113,8 +113,8 @@ namespace XNAPixel
 
 			} else if ( root == "960x544" ) {
 				//MARCO SUPERIOR CON LOS MOVIMIENTOS
-				frist_Button_X = 870;
-				frist_Button_Y = 45; 
+				first_Button_X = 870;
+				first_Button_Y = 45; 
 					
 				//SEPARACION ENTRE LOS COLORES
 				button_Offset = 80;
@@ -129,8 +129,8 @@ namespace XNAPixel
 				buttonAlert_Offset = 370;
 			}else if ( root == "1280x800" ) {
 				//MARCO SUPERIOR CON LOS MOVIMIENTOS
-				frist_Button_X = 1155;
-				frist_Button_Y = 70;
+				first_Button_X = 1155;
+				first_Button_Y = 70;
 					
 				//SEPARACION ENTRE LOS COLORES
 				button_Offset = 110;
@@ -170,16 +170,16 @@ namespace XNAPixel
 
 			// The menu button shares the colour column's X position and sits at Y 0, above the
 			// first colour button.
-			button_main_menu = new Button(texture_button_menu_off, texture_button_menu_on, new Rectangle (frist_Button_X, 0, texture_button_menu_off.Width, texture_button_menu_off.Height), GraphicsDevice);
+			button_main_menu = new Button(texture_button_menu_off, texture_button_menu_on, new Rectangle (first_Button_X, 0, texture_button_menu_off.Width, texture_button_menu_off.Height), GraphicsDevice);
 
 			// Colour buttons stack vertically, each button_Offset below the previous; at 960x544
 			// the sixth sits at 45 + 5 * 80 = 445.
-			button_blue = new Button (colorBlue, colorBlue, new Rectangle (frist_Button_X, frist_Button_Y, colorBlue.Width, colorBlue.Height), GraphicsDevice);
-			button_green = new Button (colorGreen, colorGreen, new Rectangle (frist_Button_X, frist_Button_Y + button_Offset, colorGreen.Width, colorGreen.Height), GraphicsDevice);
-			button_red = new Button (colorRed, colorRed, new Rectangle (frist_Button_X, frist_Button_Y + 2 * button_Offset, colorRed.Width, colorRed.Height), GraphicsDevice);
-			button_yellow = new Button (colorYellow, colorYellow, new Rectangle (frist_Button_X, frist_Button_Y + 3 * button_Offset, colorYellow.Width, colorYellow.Height), GraphicsDevice);
-			button_orange = new Button (colorOrange, colorOrange, new Rectangle (frist_Button_X, frist_Button_Y + 4 * button_Offset, colorOrange.Width, colorOrange.Height), GraphicsDevice);
-			button_violet = new Button (colorViolet, colorViolet, new Rectangle (frist_Button_X, frist_Button_Y + 5 * button_Offset, colorViolet.Width, colorViolet.Height), GraphicsDevice);
+			button_blue = new Button (colorBlue, colorBlue, new Rectangle (first_Button_X, first_Button_Y, colorBlue.Width, colorBlue.Height), GraphicsDevice);
+			button_green = new Button (colorGreen, colorGreen, new Rectangle (first_Button_X, first_Button_Y + button_Offset, colorGreen.Width, colorGreen.Height), GraphicsDevice);
+			button_red = new Button (colorRed, colorRed, new Rectangle (first_Button_X, first_Button_Y + 2 * button_Offset, colorRed.Width, colorRed.Height), GraphicsDevice);
+			button_yellow = new Button (colorYellow, colorYellow, new Rectangle (first_Button_X, first_Button_Y + 3 * button_Offset, colorYellow.Width, colorYellow.Height), GraphicsDevice);
+			button_orange = new Button (colorOrange, colorOrange, new Rectangle (first_Button_X, first_Button_Y + 4 * button_Offset, colorOrange.Width, colorOrange.Height), GraphicsDevice);
+			button_violet = new Button (colorViolet, colorViolet, new Rectangle (first_Button_X, first_Button_Y + 5 * button_Offset, colorViolet.Width, colorViolet.Height), GraphicsDevice);
 
 			button_accept_alert = new Button(texture_button_accept_off, texture_button_accept_on,  new Rectangle (first_ButtonAlert_X, first_ButtonAlert_Y, texture_button_accept_off.Width, texture_button_accept_off.Height), GraphicsDevice); 
 			button_cancel_alert = new Button(texture_button_cancel_off, texture_button_cancel_on,  new Rectangle (first_ButtonAlert_X + buttonAlert_Offset, first_ButtonAlert_Y, texture_button_cancel_off.Width, texture_button_cancel_off.Height), GraphicsDevice); 
@@ -437,7 +437,7 @@ namespace XNAPixel
 			totalMoves = 0;
 			calcPiecesSize (levelNumber);
 			int numberLevel = levelNumber % 100;
-			int aux = levelNumber / 100;
+			int block = levelNumber / 100;
 
 			// This first branch is separate from the chain below, so levels 0 to 3 keep 30 moves
 			// only because none of the later conditions match them.
@@ -481,7 +481,7 @@ namespace XNAPixel
 
 			// For high enough level numbers this can drop to zero or below, and then Update ends
 			// the level on the first frame.
-			maxMoves = maxMoves-(aux*2);
+			maxMoves = maxMoves-(block*2);
 
 		}
 

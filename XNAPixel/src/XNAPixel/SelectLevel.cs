@@ -142,7 +142,7 @@ namespace XNAPixel {
         /// Picks the star texture from the saved score; -1 means no score, so the plain textures
         /// are used.
         /// </summary>
-        private LevelButton find_Button(int level, int x, int y, Vector2 v){
+        private LevelButton find_Button(int level, int x, int y, Vector2 position){
             int result = memo.get_Score_Level(level);
             if (result != -1) {
                 // result is used directly as an array index, so a stored score must be between 0
@@ -151,13 +151,13 @@ namespace XNAPixel {
                                    initPosY + (y * (button_Offset_Y + level_button_stars_off[result].Height)),
                                    level_button_stars_off[result].Width, level_button_stars_off[result].Height);
                 return new LevelButton(level, level_button_stars_off[result], level_button_stars_on[result], rect, hudTopFont,
-                                                            level.ToString(), Color.White, Color.Black, v, GraphicsDevice);
+                                                            level.ToString(), Color.White, Color.Black, position, GraphicsDevice);
             } else {
                 Rectangle rect = new Rectangle(initPosX + (x * (button_Offset_X + level_button_off.Width)),
                                                initPosY + (y * (button_Offset_Y + level_button_off.Height)),
                                                level_button_off.Width, level_button_off.Height);
                 return new LevelButton(level, level_button_off, level_button_on, rect, hudTopFont,
-                                                            level.ToString(), Color.White, Color.Black, v, GraphicsDevice);
+                                                            level.ToString(), Color.White, Color.Black, position, GraphicsDevice);
             }
         }
 

@@ -6,7 +6,7 @@ namespace XNAPixel
 {
 	public class Table {
 		public TableCell[,] Cells;
-		private Random randomNumer = new Random((int)DateTime.Now.TimeOfDay.TotalMilliseconds);
+		private Random randomNumber = new Random((int)DateTime.Now.TimeOfDay.TotalMilliseconds);
 		private Microsoft.Xna.Framework.Graphics.Texture2D spacer;
 		private int width = 48;
 		private int height = 48;
@@ -26,7 +26,7 @@ namespace XNAPixel
 				for(int j = 0; j < Cells.GetLength(1); j++){
 					// Next(6) returns 0 to 5, so any of the six colours, yellow included, can
 					// appear at random on this board.
-					Cells[i,j] = new TableCell((TableCell.colors)randomNumer.Next(6), TableCell.state.virgin, width, height, offset_y);
+					Cells[i,j] = new TableCell((TableCell.colors)randomNumber.Next(6), TableCell.state.virgin, width, height, offset_y);
 				}
 			}
 			// The flood always starts from the top-left cell.
@@ -43,7 +43,7 @@ namespace XNAPixel
 			
 			for(int i=0; i < Cells.GetLength(0); i++ ){
 				for(int j = 0; j < Cells.GetLength(1); j++){
-					Cells[i,j] = new TableCell((TableCell.colors)randomNumer.Next(6), TableCell.state.virgin, width, height, offset_x, offset_y);
+					Cells[i,j] = new TableCell((TableCell.colors)randomNumber.Next(6), TableCell.state.virgin, width, height, offset_x, offset_y);
 				}
 			}
 			Cells[0,0].State = TableCell.state.used;
@@ -62,7 +62,7 @@ namespace XNAPixel
 
 					// Next(5) returns 0 to 4, so yellow (5) is never random here. On a level
 					// board, yellow cells come only from the picture written by drawLevel.
-					Cells[i,j] = new TableCell((TableCell.colors)randomNumer.Next(5), TableCell.state.virgin,i, j,  width, height, offset_x, offset_y);
+					Cells[i,j] = new TableCell((TableCell.colors)randomNumber.Next(5), TableCell.state.virgin,i, j,  width, height, offset_x, offset_y);
 				}
 			}
 			// The picture is drawn before the flood lists are seeded. Picture cells replace the
@@ -305,7 +305,7 @@ namespace XNAPixel
 			bool allTrue = true;
 			for(int i = 0; i < neighbors.Count; i++){
 				if(!BorderCellsUsed.Contains(neighbors[i]) && neighbors[i].Color == cell.Color){
-					Cells[neighbors[i].getColum(), neighbors[i].getRow()].State = TableCell.state.used;
+					Cells[neighbors[i].getColumn(), neighbors[i].getRow()].State = TableCell.state.used;
 					if(!BorderCellsUsed.Contains(neighbors[i]) && !CellsUsed.Contains(neighbors[i]))
 						BorderCellsUsed.Add(neighbors[i]);
 				}
@@ -320,16 +320,16 @@ namespace XNAPixel
 		private System.Collections.Generic.List<TableCell> find_neighbors(TableCell cell){
 			System.Collections.Generic.List<TableCell> neighbors = new List<TableCell>();
 			if(cell.getRow()-1 >= 0){
-				neighbors.Add(Cells[cell.getColum(), cell.getRow()-1]);
+				neighbors.Add(Cells[cell.getColumn(), cell.getRow()-1]);
 			}
-			if(cell.getColum()-1 >= 0){
-				neighbors.Add(Cells[cell.getColum()-1, cell.getRow()]);
+			if(cell.getColumn()-1 >= 0){
+				neighbors.Add(Cells[cell.getColumn()-1, cell.getRow()]);
 			}
-			if(cell.getColum()+1 < Cells.GetLength(0)){
-				neighbors.Add(Cells[cell.getColum()+1, cell.getRow()]);
+			if(cell.getColumn()+1 < Cells.GetLength(0)){
+				neighbors.Add(Cells[cell.getColumn()+1, cell.getRow()]);
 			}
 			if(cell.getRow()+1 < Cells.GetLength(1)){
-				neighbors.Add(Cells[cell.getColum(), cell.getRow()+1]);
+				neighbors.Add(Cells[cell.getColumn(), cell.getRow()+1]);
 			}
 			return neighbors;
 		}
@@ -341,8 +341,8 @@ namespace XNAPixel
 			for(int i=0; i < BorderCellsUsed.Count;i++){
 				BorderCellsUsed[i].Color = color;
 				int row = BorderCellsUsed[i].getRow();
-				int colum = BorderCellsUsed[i].getColum();
-				check_color_neighbors_cells(colum,row);
+				int column = BorderCellsUsed[i].getColumn();
+				check_color_neighbors_cells(column,row);
 			}
 			// Interior cells no longer take part in growing the flood, but they still need the new
 			// colour so the board shows one region.
@@ -436,7 +436,7 @@ namespace XNAPixel
 		/// that takes a column and row produces cells that find_neighbors can handle.
 		/// </summary>
 		private int row = -1;
-		private int colum = -1;
+		private int column = -1;
 		private int offset_y;
 		private int offset_x;
 		private int width;
@@ -461,12 +461,12 @@ namespace XNAPixel
 			this.height = height;
 			Rectangle = new Microsoft.Xna.Framework.Rectangle(0, 0, width, height);
 		}
-		public TableCell(colors color, state state , int colum ,int row ,int width, int height, int offset_x, int offset_y)
+		public TableCell(colors color, state state , int column ,int row ,int width, int height, int offset_x, int offset_y)
 		{
 			Color = color;
 			State = state;
 			this.row = row;
-			this.colum = colum;
+			this.column = column;
 			this.offset_y = offset_y;
 			this.offset_x = offset_x;
 			this.width = width;
@@ -474,7 +474,7 @@ namespace XNAPixel
 			Rectangle = new Microsoft.Xna.Framework.Rectangle(0, 0, width, height);
 		}
 		
-		public int getColum(){return colum;}
+		public int getColumn(){return column;}
 		public int getRow() {return row;}
 		
 		public void Draw(ref Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch, ref Microsoft.Xna.Framework.Graphics.Texture2D spacer, int row, int column){

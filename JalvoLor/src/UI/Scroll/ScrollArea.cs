@@ -72,10 +72,10 @@ namespace JalvoLor.UI.Scroll
         /// </summary>
         protected float SpeedMultiplier { get; set; }
         /// <summary>
-        /// Deacceleration value to be multiplied by the correspondent speed, providing to different behaviours: faster
+        /// Deceleration value to be multiplied by the correspondent speed, providing to different behaviours: faster
         /// scrolling or slower, and precise select of elements or less precise but smoother.
         /// </summary>
-        protected float Deacceleration { get; set; }
+        protected float Deceleration { get; set; }
         /// <summary>
         /// Speed in progress.
         /// </summary>
@@ -124,7 +124,7 @@ namespace JalvoLor.UI.Scroll
             // fling strength to 1250 px/s.
             MaxSpeed = 1250;
             SpeedMultiplier = 10;
-            Deacceleration = 0.95f;
+            Deceleration = 0.95f;
 
             spriteBatch = new SpriteBatch(graphics);
 
@@ -259,8 +259,8 @@ namespace JalvoLor.UI.Scroll
                 }
                 else
                 {
-                    // deaccelerate
-                    speed *= Deacceleration;
+                    // decelerate
+                    speed *= Deceleration;
                     // check if its too low
                     if (Math.Abs(speed) < MaxSpeed / 20)
                     {
@@ -304,7 +304,7 @@ namespace JalvoLor.UI.Scroll
                             currentState = State.RecoveringPosition;
                         }
 
-                        speed *= Deacceleration;
+                        speed *= Deceleration;
 
                         if (Math.Abs(speed) < MaxSpeed / 20)
                         {
@@ -335,8 +335,8 @@ namespace JalvoLor.UI.Scroll
                         }
                         break;
                     default:
-                        // deaccelerate
-                        speed *= Deacceleration;
+                        // decelerate
+                        speed *= Deceleration;
 
                         if (Math.Abs(speed) < MaxSpeed / 20)
                         {

@@ -19,7 +19,7 @@ namespace JalvoLor.UI.Scroll
         /// <summary>
         /// Total length of the scroll area elements.
         /// </summary>
-        private float scrollBarElementstLength;
+        private float scrollBarElementsLength;
         /// <summary>
         /// Visible usable length of the scroll area.
         /// </summary>
@@ -50,15 +50,15 @@ namespace JalvoLor.UI.Scroll
         /// Class Constructor.
         /// </summary>
         /// <param name="texture">ScrollBar texture.</param>
-        /// <param name="scrollBarElementstLength">ScrollBar Length.</param>
+        /// <param name="scrollBarElementsLength">ScrollBar Length.</param>
         /// <param name="scrollAreaVisibleLength">visible usable length of the scroll area.</param>
         /// <param name="scrollOrientation">Current orientation of the area to display this bar.</param>
         /// <param name="scrollAreaOffset">Offset of the bar from the area position.</param>
         /// <param name="initialPosition">Stating positiion of the area previous to any scroll movement.</param>
-        public ScrollBar(Texture2D texture, float scrollBarElementstLength, float scrollAreaVisibleLength, ScrollArea.Orientation scrollOrientation, Vector2 scrollAreaOffset, Vector2 initialPosition)
+        public ScrollBar(Texture2D texture, float scrollBarElementsLength, float scrollAreaVisibleLength, ScrollArea.Orientation scrollOrientation, Vector2 scrollAreaOffset, Vector2 initialPosition)
         {
             this.texture = texture;
-            this.scrollBarElementstLength = scrollBarElementstLength;
+            this.scrollBarElementsLength = scrollBarElementsLength;
             this.scrollAreaVisibleLength = scrollAreaVisibleLength;
             this.scrollOrientation = scrollOrientation;
             this.scrollAreaOffset = scrollAreaOffset;
@@ -80,14 +80,14 @@ namespace JalvoLor.UI.Scroll
             float howFar;
             // The bar takes the share of the visible length that the visible length takes of
             // the elements' whole length.
-            int scrollbarLength = (int)(scrollAreaVisibleLength * scrollAreaVisibleLength / scrollBarElementstLength);
+            int scrollbarLength = (int)(scrollAreaVisibleLength * scrollAreaVisibleLength / scrollBarElementsLength);
             int ScrollbarWidth= 9;
 
             if (scrollOrientation == ScrollArea.Orientation.Horizontal)
             {
                 // The scroll offset from the area start, as a share of the elements' whole length,
                 // is mapped to bar travel, so the bar ends at the area's end with the last element.
-                howFar = (scrollAreaPosition.X - displacement) / scrollBarElementstLength;
+                howFar = (scrollAreaPosition.X - displacement) / scrollBarElementsLength;
                 destinationRectangle.X = -(int)(howFar * scrollAreaVisibleLength) + (int)displacement;
                 // Across the scroll direction the bar sits at the area's position plus its offset.
                 destinationRectangle.Y = (int)(initialPosition.Y + scrollAreaOffset.Y);
@@ -96,7 +96,7 @@ namespace JalvoLor.UI.Scroll
             }
             else
             {
-                howFar = (scrollAreaPosition.Y - displacement) / scrollBarElementstLength;
+                howFar = (scrollAreaPosition.Y - displacement) / scrollBarElementsLength;
                 destinationRectangle.X = (int)(initialPosition.X + scrollAreaOffset.X);
                 destinationRectangle.Y = -(int)(howFar * scrollAreaVisibleLength) + (int)displacement;
                 destinationRectangle.Width = ScrollbarWidth;
