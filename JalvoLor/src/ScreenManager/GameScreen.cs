@@ -37,9 +37,9 @@ namespace JalvoLor.ScreenManager
             get { return ScreenManager.Graphics; }
         }
         
-        private Microsoft.Xna.Framework.Input.Touch.GestureType enabledGestures = Microsoft.Xna.Framework.Input.Touch.GestureType.Tap;
+        private GestureType enabledGestures = GestureType.Tap;
 
-        public Microsoft.Xna.Framework.Input.Touch.GestureType EnabledGestures
+        public GestureType EnabledGestures
         {
             get { return enabledGestures; }
             // Setting this also changes the touch panel straight away, even if this screen is not

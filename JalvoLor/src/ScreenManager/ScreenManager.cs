@@ -178,7 +178,7 @@ namespace JalvoLor.ScreenManager
                 screenNames.Add(screen.GetType().Name);
             }
 
-            System.Diagnostics.Debug.WriteLine(string.Join(", ", screenNames.ToArray()));
+            Debug.WriteLine(string.Join(", ", screenNames.ToArray()));
         }
 
         public void Draw(GameTime gameTime)

@@ -47,12 +47,10 @@ namespace JalvoLor.UI
         public void Draw(SpriteBatch spriteBatch)
         {
             Vector2 pos = Vector2.Zero;
-            Vector2 size = Vector2.Zero;
             for (int i = 0; i < sentences.Length; i++)
             {
                 if (centeredPositions != null)
                 {
-                    size = font.MeasureString(sentences[i]);
                     // Once centred, position.X is ignored and only position.Y is used.
                     pos.Y = font.LineSpacing * i * scale + position.Y;
                     pos.X = centeredPositions[i];

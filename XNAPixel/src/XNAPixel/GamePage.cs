@@ -67,7 +67,7 @@ namespace XNAPixel
 			// second time.
 			if (screenManager == null) {
 				screenManager = new ScreenManager (graphics.GraphicsDevice, Content.ServiceProvider);
-				screenManager.AddScreen(new SplashScreen ());;
+				screenManager.AddScreen(new SplashScreen ());
 			}
 			
 			// This runs on every content load, including loads after the first, so the screens get

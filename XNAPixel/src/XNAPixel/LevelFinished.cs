@@ -143,7 +143,7 @@ namespace XNAPixel
             this.background.Draw(spriteBatch);
 
             // The loop always draws three slots: filled stars up to numStars, then empty ones.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < MAX_STARS; i++)
             {
                 if (this.numStars > i)
                     spriteBatch.Draw(star_on, new Vector2(init_pos_X_Star + i * (margin_Star + star_on.Width), init_pos_Y_Star),

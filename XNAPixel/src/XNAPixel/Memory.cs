@@ -87,8 +87,7 @@ namespace XNAPixel {
          * dados arrumados num array de inteiros para um array de tipo Dictionary
          */
         private Dictionary<int, int> read_score() {
-            int[] ret = load_score();
-            return convert_Array_To_Dictionary(ret);
+            return convert_Array_To_Dictionary(load_score());
         }
 
         private int[] load_score() {
@@ -123,8 +122,7 @@ namespace XNAPixel {
         }
 
         private void write_score() {
-            int[] int_score = convert_Dictionary_To_Array(score);
-            upload_score(int_score);
+            upload_score(convert_Dictionary_To_Array(score));
         }
 
         /**

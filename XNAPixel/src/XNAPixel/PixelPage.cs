@@ -151,7 +151,6 @@ namespace XNAPixel
 			colorYellow = Content.Load<Texture2D> (root + "/PixelPage/color_picker_yellow");
 			colorOrange = Content.Load<Texture2D> (root + "/PixelPage/color_picker_orange");
 			colorViolet = Content.Load<Texture2D> (root + "/PixelPage/color_picker_violet");
-			colorBlue = Content.Load<Texture2D> (root + "/PixelPage/color_picker_blue");
 
 			alertDialog = Content.Load<Texture2D> (root + "/Button/alert_dialog");
 

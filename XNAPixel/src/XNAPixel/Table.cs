@@ -263,8 +263,8 @@ namespace XNAPixel
 			return pos;
 		}
 		
-		private System.Collections.Generic.List<TableCell> CellsUsed;
-		private System.Collections.Generic.List<TableCell> BorderCellsUsed;
+		private List<TableCell> CellsUsed;
+		private List<TableCell> BorderCellsUsed;
 		/// <summary>
 		/// The level is finished when every cell is in one of the two lists. This needs each cell
 		/// to be in at most one list, so the count is never inflated.
@@ -279,7 +279,7 @@ namespace XNAPixel
 		/// soon as a second colour is found, so it does not scan the rest of the board.
 		/// </summary>
 		public bool CheckFinishLevel(){
-			System.Collections.Generic.List<TableCell.colors> ColorsUsed = new System.Collections.Generic.List<TableCell.colors>();
+			List<TableCell.colors> ColorsUsed = new List<TableCell.colors>();
 			for(int i=0; i < Cells.GetLength(0); i++ ){
 				for(int j = 0; j < Cells.GetLength(1); j++){
 					if(!ColorsUsed.Contains(Cells[i,j].Color)){
@@ -301,8 +301,7 @@ namespace XNAPixel
 		/// </summary>
 		public void check_color_neighbors_cells(int col, int row){
 			TableCell cell = Cells[col, row];
-			System.Collections.Generic.List<TableCell> neighbors = find_neighbors(cell);
-			bool allTrue = true;
+			List<TableCell> neighbors = find_neighbors(cell);
 			for(int i = 0; i < neighbors.Count; i++){
 				if(!BorderCellsUsed.Contains(neighbors[i]) && neighbors[i].Color == cell.Color){
 					Cells[neighbors[i].getColumn(), neighbors[i].getRow()].State = TableCell.state.used;
@@ -317,8 +316,8 @@ namespace XNAPixel
 		/// board are left out, so edge cells have 3 neighbours and corners have 2. This uses the
 		/// cell's stored column and row, so it only works for cells built with coordinates.
 		/// </summary>
-		private System.Collections.Generic.List<TableCell> find_neighbors(TableCell cell){
-			System.Collections.Generic.List<TableCell> neighbors = new List<TableCell>();
+		private List<TableCell> find_neighbors(TableCell cell){
+			List<TableCell> neighbors = new List<TableCell>();
 			if(cell.getRow()-1 >= 0){
 				neighbors.Add(Cells[cell.getColumn(), cell.getRow()-1]);
 			}
@@ -360,7 +359,7 @@ namespace XNAPixel
 		/// </summary>
 		private void checked_border(){
 			for(int i=0; i < BorderCellsUsed.Count; i++){
-				System.Collections.Generic.List<TableCell> neighbors = find_neighbors(BorderCellsUsed[i]);
+				List<TableCell> neighbors = find_neighbors(BorderCellsUsed[i]);
 				int count = 0;
 				for(int j=0 ; j < neighbors.Count; j++){
 					if(BorderCellsUsed[i].Color == neighbors[j].Color){

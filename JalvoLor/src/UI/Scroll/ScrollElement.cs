@@ -65,7 +65,7 @@ namespace JalvoLor.UI.Scroll
         public virtual void Update(GameTime gameTime, InputState inputState, out bool clicked)
         {
             clicked = false;
-            foreach (Microsoft.Xna.Framework.Input.Touch.TouchLocation touch in inputState.TouchState)
+            foreach (TouchLocation touch in inputState.TouchState)
             {
 
 

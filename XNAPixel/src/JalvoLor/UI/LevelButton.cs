@@ -24,9 +24,8 @@ namespace JalvoLor.UI {
                 (r_button.X + r_button.Width / 2),
                 r_button.Y + r_button.Height / 2 - marginY);
 
-           // Subtracting half the measured size centres the string on that point.
-           Vector2 textOffset = textTemp * 0.5f;
-           return pos - textOffset;
+            // Subtracting half the measured size centres the string on that point.
+            return pos - textTemp * 0.5f;
         }
 
     }
